@@ -1,0 +1,21 @@
+namespace ToolControlSystem.Enums
+{
+    /// <summary>
+    /// The numeric values are stored, so they must not be renumbered.
+    /// </summary>
+    public enum ArchiveImageMetadataTypes
+    {
+        AsciiStringZeroTerm = 2,
+        Long = 1
+    }
+
+    /// <summary>
+    /// Numeric metadata tag ids; keep the values exactly as they are.
+    /// </summary>
+    public enum ArchiveImageMetadataCodes
+    {
+        ImageFidsPerPixelDouble = 0x2,
+        ImageTitle = 0x10e,
+        ImageFidsPerPixelString = 0x9286,
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel;
+using ToolControlSystem.Attributes;
+
+namespace ToolControlSystem.Enums
+{
+    /// <summary>
+    /// This enum uses its own converter rather than LocalizedEnumConverter.
+    /// </summary>
+    [TypeConverter(typeof(ScheduledReportDateTypesLocalizedEnumConverter))]
+    public enum ScheduledReportDateTypes
+    {
+        WeekDays,
+        DayOfMonth,
+        LastDayOfMonth
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel;
+using ToolControlSystem.Attributes;
+
+namespace ToolControlSystem.Enums
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum StatusTypeAndonCustomBehaviors
+    {
+        /// <summary>
+        /// None means the andon shows nothing for this status.
+        /// </summary>
+        None,
+        Solid,
+        Blink
+    }
+}

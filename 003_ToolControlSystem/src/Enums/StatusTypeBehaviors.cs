@@ -1,0 +1,17 @@
+using System.ComponentModel;
+using ToolControlSystem.Attributes;
+
+namespace ToolControlSystem.Enums
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum StatusTypeBehaviors
+    {
+        /// <summary>
+        /// Behaviours are listed in rising severity, from InfoOnly to Alert.
+        /// </summary>
+        InfoOnly,
+        ManagedOutOfBox,
+        Warning,
+        Alert
+    }
+}
