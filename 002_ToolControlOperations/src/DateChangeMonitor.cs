@@ -4,7 +4,7 @@ using Microsoft.Practices.Composite.Presentation.Events;
 using Microsoft.Win32;
 using System.Timers;
 using Common;
-using ToolControlSystem.Events;
+using static ToolControlSystem.Events;
 
 namespace ToolControlOperations
 {
@@ -71,7 +71,7 @@ namespace ToolControlOperations
 
         private void OnSystemEventsTimeChanged(object sender, EventArgs e)
         {
-            Log.Write(Log.Type.Warning, "System time change event detected");
+            Log.Write(Log.Type.WARNING, "System time change event detected");
             // Published on every system time change, before and whether or not the date itself
             // moved.
             mEventManager.GetEvent<UserChangedTimeEvent>().Publish(new object());

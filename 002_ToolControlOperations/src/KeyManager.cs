@@ -27,7 +27,7 @@ namespace ToolControlOperations
         {
             using (RSACryptoServiceProvider rsa = GetRsa())
             {
-                FileTypesLocator encryptionKeyLocation = new FileTypesLocator(FileTypes.ServiceEncryptionKeys, false);
+                FileTypesLocator encryptionKeyLocation = new FileTypesLocator(FileTypes.ServiceKey, false);
                 using (StreamReader reader = new StreamReader(encryptionKeyLocation.FullPath))
                 {
                     rsa.FromXmlString(reader.ReadToEnd());

@@ -46,7 +46,7 @@ namespace ToolControlOperations
             try
             {
                 // Load license from ProgramData folder
-                FileTypesLocator locator = new FileTypesLocator(FileTypes.License, false);
+                FileTypesLocator locator = new FileTypesLocator(FileTypes.LicenseFile, false);
                 LicenseInfo licenseInfo = XmlReaderSafe.ReadFromXmlFile<LicenseInfo>(locator.FullPath);
                 if (VerifyLicenseSignature(licenseInfo))
                 {
@@ -132,7 +132,7 @@ namespace ToolControlOperations
             var errorMessages = ValidateInstallationId(strRetFormatted);
             if (errorMessages.Count > 0)
             {
-                throw new ToolControlException(new ConditionInfo(ConditionCodes.ERRLicense, ConditionLocations.LicenseInfoLicense, string.Join(Environment.NewLine, errorMessages)));
+                throw new ToolControlException(new ConditionInfo(ConditionCodes.ValidationFailure, ConditionLocations.LicenseGetInstallationId, string.Join(Environment.NewLine, errorMessages)));
             }
             return strRetFormatted;
         }
@@ -144,7 +144,7 @@ namespace ToolControlOperations
         public static ConditionCodes LicenseValidationCheck(LicenseInfo license, string installationId)
         {
             if (license == null)
-                return ConditionCodes.ERRLicenseNotFound;
+                return ConditionCodes.LicenseNotInstalled;
             if (VerifyLicenseSignature(license))
             {
                 // this signature belongs to this toolcrib
@@ -155,19 +155,19 @@ namespace ToolControlOperations
                         // Tool crib commands are allowed, but not service device
                         if (license.IsServiceDemoExpired)
                         {
-                            return ConditionCodes.ERRServiceDemoExpired;
+                            return ConditionCodes.ServiceDemoLicenseExpired;
                         }
-                        return ConditionCodes.ERRServiceNotLicensed;
+                        return ConditionCodes.ServiceNotLicensed;
                     }
                     if (license.DaysUntilExpiration(DateTime.Now) < 0)
                     {
-                        return ConditionCodes.ERRExpiredContract;
+                        return ConditionCodes.LicenseExpired;
                     }
-                    return ConditionCodes.Ok;
+                    return ConditionCodes.Success;
                 }
-                return ConditionCodes.ERRInstallationIDMismatch;
+                return ConditionCodes.LicenseInstallationIdNoMatch;
             }
-            return ConditionCodes.ERRLicensePublicKeyMismatch;
+            return ConditionCodes.LicenseSignatureInvalid;
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace ToolControlOperations
         {
             if (MajorVersion > newVersion.MajorVersion)
             {
-                Log.Write(Log.Type.Warning, "Cannot downgrade major software version");
+                Log.Write(Log.Type.WARNING, "Cannot downgrade major software version");
                 return false;
             }
 

@@ -1,4 +1,3 @@
-using ToolControlSystem.Helpers;
 using ToolControlSystem.Enums;
 
 namespace ToolControlOperations.EventLog

@@ -4,7 +4,6 @@ using Common;
 using ToolControlOperations.FileTransfer;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
-using ToolControlOperations.DocumentManagement;
 
 namespace ToolControlOperations.FileManagement
 {
@@ -18,7 +17,7 @@ namespace ToolControlOperations.FileManagement
         {
             var request = new ToolControlSystem.Wcf.WcfFileTransferRequest
             {
-                Type = FileTypes.EmployeeSignatures,       /* This definition identifies the complete File Transfer Transaction */
+                Type = FileTypes.EmployeeSignature,       /* This definition identifies the complete File Transfer Transaction */
                 TypeIndex = sessionId,        /* This definition identifies the EmployeeSignatureMessage included in the File Transfer Transaction */
                 SerialNumber = serialNumber
             };

@@ -153,11 +153,11 @@ namespace ToolControlOperations.FileTransfer
                     fileName = $"Employee{fileInfo.TypeIndex}-{fileInfo.TimeStampTicks}.jpg";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.IMAGES_DIRECTORY, FileDirectoryConstants.EMPLOYEE_IMAGES);
                     break;
-                case FileTypes.InventoryImages:
+                case FileTypes.InventoryImage:
                     fileName = $"Inventory{fileInfo.TypeIndex}-{fileInfo.TimeStampTicks}.jpg";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.IMAGES_DIRECTORY, FileDirectoryConstants.INVENTORY_IMAGES);
                     break;
-                case FileTypes.VerificationImages:
+                case FileTypes.VerificationImage:
                     fileName = $"Verifications{fileInfo.TypeIndex}-{fileInfo.TimeStampTicks}.jpg";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.IMAGES_DIRECTORY, FileDirectoryConstants.VERIFICATION_IMAGES);
                     break;
@@ -167,7 +167,7 @@ namespace ToolControlOperations.FileTransfer
                     // Archive files will be stored based on the metadata in their file name, which includes date and timestamp.
                     directory = ArchiveImageFileOps.GetDirectoryPathFromFileName(fileInfo.FileName, fileServer);
                     break;
-                case FileTypes.EmployeeDbFile:
+                case FileTypes.DatabaseFile:
                     fileName = $"{fileInfo.SerialNumber}.zip";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.DEVICE_DATA_DIRECTORY, fileInfo.SerialNumber, FileDirectoryConstants.DATABASE);
                     break;
@@ -175,44 +175,44 @@ namespace ToolControlOperations.FileTransfer
                     fileName = $"Drawer{fileInfo.TypeIndex}.txt";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.DEVICE_DATA_DIRECTORY, fileInfo.SerialNumber, FileDirectoryConstants.FOAM_FILES);
                     break;
-                case FileTypes.AlignedFoamFile:
+                case FileTypes.FoamFileAligned:
                     fileName = $"Drawer{fileInfo.TypeIndex}_Aligned.txt";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.DEVICE_DATA_DIRECTORY, fileInfo.SerialNumber, FileDirectoryConstants.FOAM_FILES);
                     break;
-                case FileTypes.NewFoamFile:
+                case FileTypes.FoamFileNew:
                     fileName = $"Drawer{fileInfo.TypeIndex}.txt";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.DEVICE_DATA_DIRECTORY, fileInfo.SerialNumber, FileDirectoryConstants.NEW_FOAM_FILES);
                     break;
-                case FileTypes.TrainingImage:
+                case FileTypes.TrainedDrawerImage:
                     fileName = $"Drawer{fileInfo.TypeIndex}TrainingImage.jpg";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.DEVICE_DATA_DIRECTORY, fileInfo.SerialNumber, FileDirectoryConstants.TRAINING_IMAGES);
                     break;
-                case FileTypes.WindowsEventLog:
+                case FileTypes.WindowsEventsLog:
                     // Device
                     fileName = $"{fileInfo.SerialNumber}_WindowsLog.evtx";
                     // Resolves against the local program data directory, not the file server, so
                     // logs stay on the machine that resolves them.
                     directory = Path.Combine(mProgramDataDir, FileTypesLocator.FileDirectoryConstants.LOG_DIRECTORY);
                     break;
-                case FileTypes.DeviceFirmware:
+                case FileTypes.FirmwareConfig:
                     fileName = "firmware.xml";
                     // A relative directory, so it resolves against the process's current working
                     // directory.
                     directory = FileDirectoryConstants.DEVICE_FIRMWARE_DIRECTORY;
                     break;
-                case FileTypes.DeviceFirmwareCamera:
+                case FileTypes.CameraFirmware:
                     fileName = "Camera.s28";
                     directory = FileDirectoryConstants.DEVICE_FIRMWARE_DIRECTORY;
                     break;
-                case FileTypes.DeviceFirmwareLock:
+                case FileTypes.LockBoardFirmware:
                     fileName = "LockBoard.srec";
                     directory = FileDirectoryConstants.DEVICE_FIRMWARE_DIRECTORY;
                     break;
-                case FileTypes.DeviceFirmwareBattery:
+                case FileTypes.BatteryFirmware:
                     fileName = "BatteryControl.hex";
                     directory = FileDirectoryConstants.DEVICE_FIRMWARE_DIRECTORY;
                     break;
-                case FileTypes.TrainingDiagnostics:
+                case FileTypes.DrawerTrainingDiagnostics:
                     fileName = fileInfo.FileName;
                     directory = Path.Combine(mProgramDataDir, FileTypesLocator.FileDirectoryConstants.TRAINING_DIAGNOSTICS, string.Format("Drawer {0}", fileInfo.TypeIndex));
                     break;
@@ -222,49 +222,49 @@ namespace ToolControlOperations.FileTransfer
                     // program data folder.
                     directory = mIsService ? FileDirectoryConstants.LICENSE_FILES : Path.Combine(mProgramDataDir, FileDirectoryConstants.LICENSE_FILES);
                     break;
-                case FileTypes.ClientLog:
+                case FileTypes.Log:
                     fileName = fileInfo.FileName;
                     directory = Path.Combine(mProgramDataDir, FileTypesLocator.FileDirectoryConstants.LOG_DIRECTORY);
                     break;
-                case FileTypes.ClientZip:
+                case FileTypes.FilesFromDevice:
                     fileName = fileInfo.FileName;
                     directory = Path.Combine(TemporaryFileDir, fileInfo.SerialNumber);
                     break;
-                case FileTypes.AudioFile:
+                case FileTypes.SoundFileCustom:
                     // Enum.GetName returns null for an undefined index, which leaves the name as
                     // ".wav".
                     fileName = Enum.GetName(typeof(ToolControlSystem.Enums.SoundFiles), fileInfo.TypeIndex) + ".wav";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.AUDIO_DIRECTORY, fileInfo.FileName);
                     break;
-                case FileTypes.StatusTypeAudioFile:
+                case FileTypes.SoundFileStatusWarning:
                     fileName = string.Format("StatusType{0}", fileInfo.TypeIndex);
                     directory = Path.Combine(fileServer, FileDirectoryConstants.AUDIO_DIRECTORY, fileInfo.FileName);
                     break;
-                case FileTypes.VerificationResultAudioFile:
+                case FileTypes.SoundFileVerification:
                     fileName = string.Format("Verification{0}", fileInfo.TypeIndex);
                     directory = Path.Combine(fileServer, FileDirectoryConstants.AUDIO_DIRECTORY, fileInfo.FileName);
                     break;
-                case FileTypes.AdminClientInstaller:
+                case FileTypes.UpdateAdminClient:
                     fileName = "Installer_AdminClient.msi";
                     directory = mIsService ? FileDirectoryConstants.UPDATES_DIRECTORY : Path.Combine(ProgramData_Service_Dir, FileDirectoryConstants.UPDATES_DIRECTORY);
                     break;
-                case FileTypes.DeviceInstaller:
+                case FileTypes.UpdateDevice:
                     fileName = "Installer_Device.msi";
                     directory = mIsService ? FileDirectoryConstants.UPDATES_DIRECTORY : Path.Combine(ProgramData_Service_Dir, FileDirectoryConstants.UPDATES_DIRECTORY);
                     break;
-                case FileTypes.ToolCribInstaller:
+                case FileTypes.UpdateToolCrib:
                     fileName = "Installer_ToolCrib.msi";
                     directory = mIsService ? FileDirectoryConstants.UPDATES_DIRECTORY : Path.Combine(ProgramData_Service_Dir, FileDirectoryConstants.UPDATES_DIRECTORY);
                     break;
-                case FileTypes.ClientErrorLog:
+                case FileTypes.UploadedDeviceLog:
                     fileName = fileInfo.FileName;
                     directory = TemporaryFileDir;
                     break;
-                case FileTypes.BiometricFile:
+                case FileTypes.EmployeeBiometrics:
                     fileName = $"{fileInfo.TypeIndex}.bin";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.BIOMETRICS_DIRECTORY);
                     break;
-                case FileTypes.FaceTemplateFile:
+                case FileTypes.FaceTemplate:
                     fileName = $"{fileInfo.TypeIndex}.tmp";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.FACE_TEMPLATES_DIRECTORY);
                     break;
@@ -279,12 +279,12 @@ namespace ToolControlOperations.FileTransfer
                     directory = string.Empty;
                     defaultFilePath = "servicePreferences_Default.xml";
                     break;
-                case FileTypes.ConfigFile:
+                case FileTypes.AdminClientPreferences:
                     fileName = "adminClientPreferences.xml";
                     directory = mProgramDataDir;
                     defaultFilePath = "adminClientPreferences_Default.xml";
                     break;
-                case FileTypes.ServiceFile:
+                case FileTypes.DeviceServiceAccessCode:
                     fileName = "srvc.txt";
                     directory = ProgramData_Service_Dir;
                     break;
@@ -295,7 +295,7 @@ namespace ToolControlOperations.FileTransfer
                     // default "x_Default.db".
                     defaultFilePath = fileInfo.FileName + "_Default.db";
                     break;
-                case FileTypes.WirelessCommunicationProfile:
+                case FileTypes.WirelessProfile:
                     fileName = fileInfo.FileName + ".xml";
                     directory = Path.Combine(ProgramData_Service_Dir, FileDirectoryConstants.WIRELESS_PROFILES_DIRECTORY);
                     break;
@@ -311,11 +311,11 @@ namespace ToolControlOperations.FileTransfer
                     fileName = FileTypes.HeartBeatLog.ToString() + ".json";
                     directory = Path.Combine(fileServer, FileDirectoryConstants.DEVICE_DATA_DIRECTORY, fileInfo.SerialNumber);
                     break;
-                case FileTypes.Server:
+                case FileTypes.ServiceKey:
                     fileName = "tcs-s.xml";
                     directory = string.Empty; // always located where the exe is run.
                     break;
-                case FileTypes.Client:
+                case FileTypes.DeviceKey:
                     fileName = "tcs-d.xml";
                     directory = mIsService ? string.Empty : mProgramDataDir;
                     break;

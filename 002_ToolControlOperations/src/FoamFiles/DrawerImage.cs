@@ -111,7 +111,7 @@ namespace ToolControlOperations.FoamFiles
             {
                 // Passes an empty FileName only to satisfy the locator. It is used just to find
                 // the per-drawer diagnostics folder, which is cleared before each run.
-                var trainingDiagnosticsDirectory = new FileTypesLocator(new ToolControlSystem.Wcf.WcfFileTransferRequest { Type = FileTypes.TrainingDiagnostics, TypeIndex = mDrawerNumber, FileName = string.Empty}, restoreFromDefaultIfDoesNotExist: false).Directory;
+                var trainingDiagnosticsDirectory = new FileTypesLocator(new ToolControlSystem.Wcf.WcfFileTransferRequest { Type = FileTypes.DrawerTrainingDiagnostics, TypeIndex = mDrawerNumber, FileName = string.Empty}, restoreFromDefaultIfDoesNotExist: false).Directory;
                 if (Directory.Exists(trainingDiagnosticsDirectory))
                 {
                     mLog.AppendLine("Clearing diagnostics directory " + trainingDiagnosticsDirectory);

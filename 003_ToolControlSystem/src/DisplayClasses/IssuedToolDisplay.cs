@@ -1,6 +1,5 @@
 using ToolControlSystem.Enums;
 using ToolControlSystem.Interfaces;
-using ToolControlSystem.Process;
 using ToolControlSystem.Wcf;
 using System;
 using System.Collections.Generic;

@@ -49,6 +49,9 @@ namespace ToolControlSystem.Enums {
 		/// </summary>
 		ServiceKey = 60,                    // Used to encrypt communications between device and service
 		DeviceKey = 61,                     // Used to encrypt communications between device and service
-		EmployeeSignature = 62              // An employee's signature captured while on the device
+		EmployeeSignature = 62,             // An employee's signature captured while on the device
+		ToolCribZip = 63,                   // Files uploaded from a tool crib
+		FileTransferDatabase = 64,          // A database used by file transfers
+		HeartBeatLog = 65                   // A device's heartbeat record
 	}
 }

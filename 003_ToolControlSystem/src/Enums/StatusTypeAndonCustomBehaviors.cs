@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using ToolControlSystem.Attributes;
 
 namespace ToolControlSystem.Enums
 {

@@ -1,5 +1,4 @@
 using System;
-using ToolControl;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
 

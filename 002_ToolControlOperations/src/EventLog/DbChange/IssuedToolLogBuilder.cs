@@ -40,7 +40,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolIs.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id
             };
         }
@@ -70,7 +70,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolIs.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id
             };
         }
@@ -101,7 +101,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolWas.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolWas.Id
             };
         }
@@ -132,7 +132,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolIs.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id
             };
         }
@@ -162,7 +162,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolIs.WorkOrder,
                 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id
             };
         }
@@ -196,7 +196,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 Data = EventLog.FormatDataFieldForChangeWithLabel("UTC: ", issuedTimeWas.ToString(), issuedToolIs.IssuedTime.ToString()),
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id
             };
         }
@@ -227,7 +227,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolWas.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolWas.Id
             };
         }
@@ -257,7 +257,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolIs.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id
             };
         }
@@ -291,7 +291,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 Quantity = issuedToolIs.Quantity - quantityWas,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id,
 
                 Data = EventLog.FormatDataFieldForChange(quantityWas.ToString(), issuedToolIs.Quantity.ToString())
@@ -327,7 +327,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedToolIs.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedToolIs.Id,
 
                 Data = EventLog.FormatDataFieldForChange(workOrderWas, issuedToolIs.WorkOrder)
@@ -371,7 +371,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 DeviceID = deviceId,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedTool.Id,
                 Data = $"{quantityToIssue.ToString()}"
             };
@@ -415,7 +415,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 Data = $"{quantityToReturn.ToString()} / {oldQuantity.ToString()}",
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedTool.Id
             };
         }
@@ -448,7 +448,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 WorkOrder = issuedTool.WorkOrder,
 
-                DataType = EventLogDataTypes.IssuedTool,
+                DataType = EventLogDataTypes.IssuedTools,
                 SessionID = sessionId,
 
                 DeviceID = deviceId,

@@ -18,7 +18,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocalFileServer,
+                DataType = EventLogDataTypes.LocalFileServers,
                 DataIDIs = localFileServerId,
                 Data = localFileServerPath
             };
@@ -36,7 +36,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocalFileServer,
+                DataType = EventLogDataTypes.LocalFileServers,
                 DataIDIs = localFileServerId,
                 Data = localFileServerPath,
             };
@@ -54,7 +54,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocalFileServer,
+                DataType = EventLogDataTypes.LocalFileServers,
                 DataIDIs = localFileServerId,
                 Data = notesIs
             };
@@ -71,7 +71,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocalFileServer,
+                DataType = EventLogDataTypes.LocalFileServers,
                 DataIDIs = localFileServerId,
                 Data = localFileServerPathIs
             };

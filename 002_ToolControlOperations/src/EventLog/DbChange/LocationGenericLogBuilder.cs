@@ -18,7 +18,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocationGeneric,
+                DataType = EventLogDataTypes.LocationGenerics,
                 DataIDIs = locationGenericId,
             };
         }
@@ -35,7 +35,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId, 
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocationGeneric,
+                DataType = EventLogDataTypes.LocationGenerics,
                 DataIDIs = locationGenericId
             };
         }
@@ -48,7 +48,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId, 
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.LocationGeneric,
+                DataType = EventLogDataTypes.LocationGenerics,
                 DataIDIs = locationGenericId
             };
         }

@@ -1,5 +1,4 @@
 using System;
-using ToolControl;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
 
@@ -20,7 +19,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId == -1 ? (int?)null : employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.Tool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDWas = childId,
                 DataIDIs = parentId,
             };
@@ -34,7 +33,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId == -1 ? (int?)null : employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.Tool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDWas = childId,
                 DataIDIs = parentId,
             };
@@ -57,7 +56,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId == -1 ? (int?)null : employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.Tool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDWas = childId,
                 DataIDIs = parentId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel( minQuantityCustomText, was, isQty ),
@@ -80,7 +79,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId == -1 ? (int?)null : employeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
-                DataType = EventLogDataTypes.Tool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDWas = childId,
                 DataIDIs = parentId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel( reloadQuantityCustomText, was, isQty ),

@@ -114,7 +114,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ToolId = toolId,
                 ParentSourceID = parentSourceId,
                 LocationSourceID = locationHomeId,
-                DataType = EventLogDataTypes.MasterToolName,
+                DataType = EventLogDataTypes.MasterTools,
                 DataIDWas = masterToolIdWas,
                 DataIDIs = masterToolIdIs
             };
@@ -132,7 +132,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 Action = LogActions.MemoryToolSetStart,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
-                DataType = EventLogDataTypes.PocketTemplate,
+                DataType = EventLogDataTypes.Pockets,
                 DataIDWas = pocketIdWas,
                 DataIDIs = pocketIdIs,
                 ParentSourceID = parentSourceId,

@@ -27,7 +27,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ToolId = toolId,
                 LocationSourceID = locationHomeId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, cyclesWas, cyclesIs)
             };
@@ -43,7 +43,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ToolId = toolId,
                 LocationSourceID = locationHomeId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, dateDueWas, dateDueIs)
             };
@@ -59,7 +59,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ToolId = toolId,
                 LocationSourceID = locationHomeId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, dateLastMaintenanceChangedWas, dateLastMaintenanceChangedIs)
             };
@@ -79,7 +79,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ToolId = toolId,
                 LocationSourceID = locationHomeId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, timesIssuedWas, timesIssuedIs)
             };
@@ -95,7 +95,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ToolId = toolId,
                 LocationSourceID = locationHomeId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, usesWas, usesIs)
             };
@@ -113,7 +113,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EmployeeId = employeeId,
                 LocationSourceID = locationId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, cyclesWas, cyclesIs)
             };
@@ -134,7 +134,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EmployeeId = employeeId,
                 LocationSourceID = locationId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, dateDueWas.ToString("g"), dateDueIs.ToString("g"))
             };
@@ -152,7 +152,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EmployeeId = employeeId,
                 LocationSourceID = locationId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, dateLastMaintenanceChangedWas, dateLastMaintenanceChangedIs)
             };
@@ -167,7 +167,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EmployeeId = employeeId,
                 LocationSourceID = locationId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, timesIssuedWas, timesIssuedIs)
             };
@@ -182,7 +182,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 EmployeeId = employeeId,
                 LocationSourceID = locationId,
                 ParentSourceID = locationHomeParentId,
-                DataType = EventLogDataTypes.MaintenanceType,
+                DataType = EventLogDataTypes.MaintenanceTypes,
                 DataIDIs = maintenanceTypeId,
                 Data = EventLog.FormatDataFieldForChangeWithLabel(maintenanceTypeCustomText, usesWas, usesIs)
             };

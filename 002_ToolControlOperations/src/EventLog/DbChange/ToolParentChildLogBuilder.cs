@@ -1,5 +1,4 @@
 using System;
-using ToolControl;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
 
@@ -22,7 +21,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 LocationSourceID = toolHomeLocationId,
                 ParentSourceID = toolHomeParentId,
                 ToolId = parentId,
-                DataType = EventLogDataTypes.DeviceTool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDIs = childId,
             };
         }
@@ -38,7 +37,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 LocationSourceID = toolHomeLocationId,
                 ParentSourceID = toolHomeParentId,
                 ToolId = parentId,
-                DataType = EventLogDataTypes.DeviceTool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDIs = childId,
             };
         }

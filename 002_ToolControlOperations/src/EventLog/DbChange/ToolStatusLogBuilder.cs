@@ -40,7 +40,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ParentDestID = eventLogInfo?.WorkLocationParentId,
                 SessionID = eventLogInfo?.SessionID,
                 DeviceID = eventLogInfo?.DeviceLocationId,
-                DataType = EventLogDataTypes.Status,
+                DataType = EventLogDataTypes.StatusTypes,
                 DataIDIs = statusTypeId
             };
         }
@@ -70,7 +70,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 ParentDestID = eventLogInfo?.WorkLocationParentId,
                 SessionID = eventLogInfo?.SessionID,
                 DeviceID = eventLogInfo?.DeviceLocationId,
-                DataType = EventLogDataTypes.Status,
+                DataType = EventLogDataTypes.StatusTypes,
                 DataIDIs = statusTypeId
             };
         }

@@ -22,7 +22,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 Action = LogActions.UnitAdded,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
-                DataType = EventLogDataTypes.MeasurementUnit,
+                DataType = EventLogDataTypes.Units,
                 DataIDIs = unitId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
                 Data = EventLog.FormatDataFieldForNameWithLabel(language, unitName)
@@ -36,7 +36,7 @@ namespace ToolControlOperations.EventLog.DbChange
                 Action = LogActions.UnitDeleted,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
-                DataType = EventLogDataTypes.MeasurementUnit,
+                DataType = EventLogDataTypes.Units,
                 DataIDIs = unitId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID,
                 Data = EventLog.FormatDataFieldForNameWithLabel(language, unitName)

@@ -40,7 +40,7 @@ namespace ToolControlOperations.EventLog.Signals
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ToolId = toolId,
-                DataType = EventLogDataTypes.ToolStatusType,
+                DataType = EventLogDataTypes.StatusTypes,
                 DataIDIs = statusTypeId
             };
         }
@@ -53,7 +53,7 @@ namespace ToolControlOperations.EventLog.Signals
                 EventTime = eventTime ?? DateTime.UtcNow,
                 EmployeeId = employeeId,
                 ToolId = toolId,
-                DataType = EventLogDataTypes.ToolStatusType,
+                DataType = EventLogDataTypes.StatusTypes,
                 DataIDIs = statusTypeId
             };
         }

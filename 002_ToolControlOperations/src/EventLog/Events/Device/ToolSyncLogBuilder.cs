@@ -1,4 +1,3 @@
-using ToolControl;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
 using System;
@@ -26,7 +25,7 @@ namespace ToolControlOperations.EventLog.Events.Device
                 LocationSourceID = locationSourceId,
                 EmployeeId = employeeId,
                 ToolId = conflictingToolId,
-                DataType = EventLogDataTypes.DeviceTool,
+                DataType = EventLogDataTypes.Tools,
                 DataIDIs = addedToolId,
                 Data = tag,
             };

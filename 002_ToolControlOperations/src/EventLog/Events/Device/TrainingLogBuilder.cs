@@ -1,4 +1,3 @@
-using ToolControl;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
 using System;

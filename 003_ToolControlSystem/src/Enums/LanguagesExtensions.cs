@@ -1,0 +1,22 @@
+namespace ToolControlSystem.Enums
+{
+    public static class LanguagesExtensions
+    {
+        /// <summary>The culture name of a language, for CultureInfo and resource look-ups.</summary>
+        public static string ToCultureString(this Languages language)
+        {
+            switch (language)
+            {
+                case Languages.Italian: return "it";
+                case Languages.French: return "fr";
+                case Languages.Spanish: return "es";
+                case Languages.German: return "de";
+                case Languages.Portuguese: return "pt";
+                case Languages.Chinese: return "zh-Hans";
+                case Languages.Korean: return "ko";
+                case Languages.Japanese: return "ja";
+                default: return "en";
+            }
+        }
+    }
+}
