@@ -22,10 +22,7 @@ namespace Tests
                 "StockCircles C-1\nULC 80 80\nLRC 85 85\n" + string.Concat(Enumerable.Repeat("1 1 4\n", 6)) +
                 "StockLocations W-1\nPOSITION S-1\nDESCRIPTION Wrench\nULC 100 100\nLRC 129 111\n" + string.Concat(Enumerable.Repeat("1 0 30\n", 6)) + string.Concat(Enumerable.Repeat("1 0 8\n", 6)) +
                 "StockLocations B-1\nPOSITION S-2\nDESCRIPTION Bar\nULC 200 150\nLRC 211 179\n" + string.Concat(Enumerable.Repeat("1 2 8\n", 30));
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, text);
-            var foam = FoamFileParser.ParseFoamFile(path);
-            File.Delete(path);
+            var foam = FoamFileTests.Parse(text);
 
             // The camera image starts at the items' upper-left corner (80, 80), at 2 pixels a foam
             // point, and shows the cut-outs 4 points right of and 3 points below where the foam
@@ -69,8 +66,7 @@ namespace Tests
             }
 
             // Each group's score image is kept in the drawer's diagnostics folder.
-            string diagnostics = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Tool Control System",
-                Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName), "TrainingDiagnostics", "Drawer 7");
+            string diagnostics = Path.Combine(FileLocationTests.ProgramData, "TrainingDiagnostics", "Drawer 7");
             Assert.Equal(new[] { "Group1.bmp", "Group2.bmp" }, Directory.GetFiles(diagnostics).Select(Path.GetFileName).OrderBy(n => n));
             Directory.Delete(diagnostics, true);
         }

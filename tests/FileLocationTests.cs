@@ -11,7 +11,7 @@ namespace Tests
 {
     public class FileLocationTests
     {
-        private static readonly string ProgramData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Tool Control System", Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName));
+        internal static readonly string ProgramData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Tool Control System", Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName));
 
         private static FileTypesLocator Locate(FileTypes type, int index = 3, string serial = "Z12DJ001", string name = "f", string fileServer = null) =>
             new FileTypesLocator(new WcfFileTransferRequest { Type = type, TypeIndex = index, SerialNumber = serial, FileName = name, TimeStampTicks = 42 }, fileServer);

@@ -20,7 +20,7 @@ namespace Tests
             "StockLocations H-1\nTOOL_BOX_ID 100\nPOSITION S-3\nDESCRIPTION Hammer\nULC 40 10\nLRC 44 14\n" + Rows(5, "1 1 3") +
             "StockCircles C-1\nULC 50 30\nLRC 51 31\n" + Rows(2, "1 0 2");
 
-        private static ParsedFoamFile Parse(string text, Encoding encoding = null)
+        internal static ParsedFoamFile Parse(string text, Encoding encoding = null)
         {
             string path = Path.GetTempFileName();
             try
