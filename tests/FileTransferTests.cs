@@ -50,6 +50,7 @@ namespace Tests
                 Assert.Equal(new[] { "top.txt", "sub/", "sub/deep.txt" }, seen);
                 Assert.Equal("1", File.ReadAllText(Path.Combine(dir.Path, "zip", "top.txt")));
                 Assert.Equal("2", File.ReadAllText(Path.Combine(dir.Path, "zip", "sub", "deep.txt")));
+                Assert.Equal(new[] { Path.Combine(dir.Path, "zip", "top.txt"), Path.Combine(dir.Path, "zip", "sub/deep.txt") }, zipped.extractedFileList);
             }
         }
 

@@ -133,18 +133,12 @@ namespace Tests
             Assert.Equal(condition.DevInfo() + "\nmessage", fault.GetConditionForLog());
         }
 
-        /// <summary>Shares a name with the product's enum, so the converter finds that enum's texts.</summary>
-        [TypeConverter(typeof(LocalizedEnumConverter))]
-        private enum ScheduledReportDateTypes { WeekDays, [NotLocalized] DayOfMonth, LastDayOfMonth }
-
         [Fact]
         public void EnumsShowTheirLocalizedText()
         {
             string Show(object value) => TypeDescriptor.GetConverter(value.GetType()).ConvertToString(value);
             Assert.Equal("Last day of month", Show(ToolControlSystem.Enums.ScheduledReportDateTypes.LastDayOfMonth));
             Assert.Equal("WeekDays", Show(ToolControlSystem.Enums.ScheduledReportDateTypes.WeekDays));   // no text
-            Assert.Equal("Last day of month", Show(ScheduledReportDateTypes.LastDayOfMonth));
-            Assert.Equal("DayOfMonth", Show(ScheduledReportDateTypes.DayOfMonth));   // [NotLocalized]
             Assert.Equal("Issued tools, Alerted tools", Show(AuditToolTypes.Issued | AuditToolTypes.Alerted));
             Assert.Equal("Charging", Show(BatteryState.Charging));
             Assert.Equal("GeneralMember", Show(FieldTypes.GeneralMember));

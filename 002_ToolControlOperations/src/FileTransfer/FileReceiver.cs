@@ -67,6 +67,7 @@ namespace ToolControlOperations.FileTransfer
                 // The validate hook sees every entry name before anything is written and can abort
                 // by throwing.
                 mZipValidate?.Invoke(zip.Entries.Select(ze => ze.FullName));
+                List<string> extractedFiles = new List<string>();
 
                 foreach (ZipArchiveEntry entry in zip.Entries)
                 {
@@ -85,8 +86,10 @@ namespace ToolControlOperations.FileTransfer
                     if (!String.IsNullOrEmpty(entry.Name))
                     {
                         entry.ExtractToFile(outputPath, true);
+                        extractedFiles.Add(outputPath);
                     }
                 }
+                extractedFileList = extractedFiles;
             }
         }
 

@@ -100,7 +100,7 @@ namespace ToolControlOperations.EventLog.DbChange
         }
 
         /// <summary>
-        /// Stores ids rather than names in DataIDWas and DataIDIs, tagged MasterToolName, so the
+        /// Stores ids rather than names in DataIDWas and DataIDIs, tagged MasterTools, so the
         /// names can be resolved when the entry is read. masterToolIdWas is null when the tool had
         /// no master before.
         /// </summary>

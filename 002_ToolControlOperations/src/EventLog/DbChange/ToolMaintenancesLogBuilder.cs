@@ -8,7 +8,7 @@ namespace ToolControlOperations.EventLog.DbChange
     /// <summary>
     /// Maintenance-counter audit entries. Tool variants set ToolId. Device variants leave it unset
     /// and put the device location in LocationSourceID. Both share the same actions and set
-    /// DataType to MaintenanceType. DataIDIs holds the maintenance type id, and the custom text is
+    /// DataType to MaintenanceTypes. DataIDIs holds the maintenance type id, and the custom text is
     /// the label in Data.
     /// </summary>
     public class ToolMaintenancesLogBuilder

@@ -13,7 +13,7 @@ namespace ToolControlOperations.EventLog.Events.Device
         #region ToolSyncEvent
         /// <summary>
         /// The conflicting tool is stored in ToolId and the newly added tool in DataIDIs, with the
-        /// contested tag text in Data. Keep this split, because DataType DeviceTool is what marks
+        /// contested tag text in Data. Keep this split, because DataType Tools is what marks
         /// DataIDIs as a tool id.
         /// </summary>
         public static WcfEventLog TagConflict( DateTime? eventTime, int locationSourceId, int employeeId, int conflictingToolId, int addedToolId, string tag )
