@@ -24,6 +24,9 @@ namespace Tests
             Assert.Equal("Invalid timestamp", Assert.Throws<ArgumentException>(() => new WcfFileTransferRequest { TimeStampTicks = -1 }.Validate()).Message);
             Assert.Equal("Invalid FileName", Assert.Throws<ArgumentException>(() => new WcfFileTransferRequest { FileName = "d/a.png" }.Validate()).Message);
             Assert.Equal("Invalid SerialNumber", Assert.Throws<ArgumentException>(() => new WcfFileTransferRequest { SerialNumber = "../x" }.Validate()).Message);
+            // The parent folder and an empty name also point outside the request's own folder.
+            Assert.Equal("Invalid FileName", Assert.Throws<ArgumentException>(() => new WcfFileTransferRequest { FileName = ".." }.Validate()).Message);
+            Assert.Equal("Invalid SerialNumber", Assert.Throws<ArgumentException>(() => new WcfFileTransferRequest { SerialNumber = "" }.Validate()).Message);
         }
 
         [Fact]
@@ -94,6 +97,13 @@ namespace Tests
             master.ChangedCallback = () => called = true;
             master.WarningIssues = 3;
             Assert.True(called);
+        }
+
+        [Fact]
+        public void ToolChangeUpdateLogInfoSkipsArraysThatAreNull()
+        {
+            var update = new WcfToolChangeUpdate(9, kitTools: new[] { 1, 2 }) { ToolStatusChanges = null, IssuedToolChanges = null, ToolMaintenanceChanges = null };
+            Assert.Equal("Id = 9; KitTools: 1,2", update.LogInfo());
         }
 
         [Fact]

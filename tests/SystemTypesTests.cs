@@ -174,6 +174,7 @@ namespace Tests
             Assert.True(new AdminServiceConnectionInfo { ComputerName = "host", Port = 65535 }.IsValid());
             Assert.False(new AdminServiceConnectionInfo { ComputerName = "host", Port = 65536 }.IsValid());
             Assert.False(new AdminServiceConnectionInfo { ComputerName = null, Port = 80 }.IsValid());
+            Assert.False(new AdminServiceConnectionInfo { ComputerName = "", Port = 80 }.IsValid());
             Assert.False(new AdminServiceConnectionInfo { ComputerName = "bad host", Port = 80 }.IsValid());
         }
 

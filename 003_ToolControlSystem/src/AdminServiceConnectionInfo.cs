@@ -20,6 +20,8 @@ namespace ToolControlSystem
         public bool IsValid()
         {
             return
+                !string.IsNullOrEmpty(ComputerName)
+                &&
                 Uri.IsWellFormedUriString(ComputerName, UriKind.RelativeOrAbsolute)
                 &&
                 (this.Port > 0 && this.Port < 65536)

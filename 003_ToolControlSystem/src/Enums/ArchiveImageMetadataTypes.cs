@@ -1,12 +1,13 @@
 namespace ToolControlSystem.Enums
 {
     /// <summary>
-    /// The numeric values are stored, so they must not be renumbered.
+    /// The numeric values are the image metadata type codes that are stored (2 ASCII, 4 a 32-bit
+    /// long), so they must not be renumbered.
     /// </summary>
     public enum ArchiveImageMetadataTypes
     {
         AsciiStringZeroTerm = 2,
-        Long = 1
+        Long = 4
     }
 
     /// <summary>

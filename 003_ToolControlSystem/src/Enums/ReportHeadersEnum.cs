@@ -107,7 +107,7 @@ namespace ToolControlSystem.Enums
         ToolStorageLocationNotes,
         ToolLocationObject,
         ResponsibleEmployeeObject,
-        ResponsibleEmployeeID,
+        [NotLocalized] ResponsibleEmployeeID,
         ResponsibleDisplayName,
         ResponsibleFirstName,
         ResponsibleLastName,

@@ -18,10 +18,9 @@ namespace ToolControlSystem.Enums
         public const TagColors ZOOM_ID_START_COLOR = TagColors.Cyan;
         public const TagColors ZOOM_ID_STOP_COLOR = TagColors.Green;
         /// <summary>
-        /// The count is 6 - 1 + 1 - (3 - 4) = 7, because Cyan, the start colour, comes after Green,
-        /// the stop colour.
+        /// The six colours less the start and stop colours: 6 - 1 + 1 - 2 = 4.
         /// </summary>
         public const int ZOOM_ID_NUM_INTERNAL_COLORS =
-            TagColors.Magenta - TagColors.Red + 1 - (TagColors.Green - ZOOM_ID_START_COLOR);
+            TagColors.Magenta - TagColors.Red + 1 - 2;
     }
 }

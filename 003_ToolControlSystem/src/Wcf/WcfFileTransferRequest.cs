@@ -79,10 +79,11 @@ namespace ToolControlSystem.Wcf
                 throw new ArgumentException("Invalid timestamp");
             }
             // Path.GetFileName strips any directory part, so a name like "a\b.png" no longer
-            // matches itself and is rejected. A null name is not checked here.
+            // matches itself and is rejected, as are an empty name and "." or "..", which name a
+            // folder. A null name is not checked here.
             if (FileName != null)
             {
-                if (Path.GetFileName(FileName) != FileName)
+                if (Path.GetFileName(FileName) != FileName || FileName.TrimEnd('.', ' ').Length == 0)
                 {
                     throw new ArgumentException("Invalid FileName");
                 }
@@ -91,7 +92,7 @@ namespace ToolControlSystem.Wcf
             // a path segment; a null one is not checked.
             if (SerialNumber != null)
             {
-                if (Path.GetFileName(SerialNumber) != SerialNumber)
+                if (Path.GetFileName(SerialNumber) != SerialNumber || SerialNumber.TrimEnd('.', ' ').Length == 0)
                 {
                     throw new ArgumentException("Invalid SerialNumber");
                 }

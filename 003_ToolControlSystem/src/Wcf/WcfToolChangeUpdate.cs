@@ -63,8 +63,8 @@ namespace ToolControlSystem.Wcf {
         /// </summary>
         /// <returns>A string containing relevent information for debugging</returns>
         public string LogInfo() {
-            // The three arrays are dereferenced without a null check. The constructor replaces
-            // null with empty arrays, but a deserialized instance may still carry nulls.
+            // The constructor replaces null arrays with empty ones, but a deserialized or assigned
+            // instance may still carry nulls, which are skipped.
             var info = new StringBuilder();
             info.Append($"{nameof(Id)} = {Id}; ");
             if (ToolChange != null) {
@@ -73,11 +73,11 @@ namespace ToolControlSystem.Wcf {
 
             // Maintenance, status and issued-tool entries are appended one after another with no
             // separator between the sections.
-            ToolMaintenanceChanges.ToList().ForEach(m => info.Append(m.LogInfo()));
+            ToolMaintenanceChanges?.ToList().ForEach(m => info.Append(m.LogInfo()));
 
-            ToolStatusChanges.ToList().ForEach(s => info.Append(s.LogInfo()));
+            ToolStatusChanges?.ToList().ForEach(s => info.Append(s.LogInfo()));
 
-            IssuedToolChanges.ToList().ForEach(t => info.Append(t.LogInfo()));
+            IssuedToolChanges?.ToList().ForEach(t => info.Append(t.LogInfo()));
 
             // The change is a delta that is added to the stored quantity, not an absolute value;
             // for example, -2 lowers 5 to 3.
@@ -119,7 +119,7 @@ namespace ToolControlSystem.Wcf {
             // QuantityChange is not settable through this constructor and stays null.
             Id = id;
             ToolChange = tool;
-            // Empty arrays replace null so that LogInfo can enumerate them without a check.
+            // Empty arrays replace null, so a constructed update lists no changes rather than null.
             IssuedToolChanges = issuedTools ?? new WcfIssuedToolUpdate[] { };
             ToolStatusChanges = toolStatuses ?? new WcfToolStatusUpdate[] { };
             ToolMaintenanceChanges = toolMaintenances ?? new WcfToolMaintenance[] { };
