@@ -72,6 +72,23 @@ namespace Tests
         }
 
         [Fact]
+        public void AlignerHandsAFailureToItsCaller()
+        {
+            // A black image has no foam colour to score against, so nothing can be aligned.
+            var foam = FoamFileTests.Parse("CUSTOMER Acme\nStockCircles C-1\nULC 80 80\nLRC 85 85\n" + string.Concat(Enumerable.Repeat("1 1 4\n", 6)));
+            using (var image = new Bitmap(40, 40))
+            {
+                var aligner = new Aligner(foam, image, 2 * 864 / 25.4, 8);
+                var done = new ManualResetEventSlim();
+                Exception error = null;
+                aligner.RunWorkerCompleted += (s, e) => { error = e.Error; done.Set(); };
+                aligner.RunWorkerAsync();
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+                Assert.Equal("invalid score reference pixel", error?.Message);
+            }
+        }
+
+        [Fact]
         public void ScorePixelsAreTheFoamColourDistance()
         {
             using (var bitmap = new Bitmap(20, 10))

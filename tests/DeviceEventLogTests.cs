@@ -157,7 +157,7 @@ namespace Tests
             Assert.Equal("WO-1", confirmed.WorkOrder);
             Record(ToolConfirmationLogBuilder.ReturnOthersToolDeclined(Time, 10, 7, 100, 30, 32, "WO-1"), LogActions.ReturnOthersToolDeclined);
             var verified = ToolConfirmationLogBuilder.ToolVerificationConfirmed(Time, 10, 7, 8, 100, 30, 32, "WO-1");
-            Record(verified, LogActions.ReturnOthersToolConfirmed);
+            Record(verified, LogActions.ToolVerificationConfirmed);
             Assert.Equal(8, verified.AffectedEmployeeId);
             Record(ToolConfirmationLogBuilder.ToolVerificationDeclined(Time, 10, 7, 100, 30, 32, "WO-1"), LogActions.ToolVerificationDeclined);
         }

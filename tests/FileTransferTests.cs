@@ -113,8 +113,8 @@ namespace Tests
                 Assert.Equal("async", File.ReadAllText(Path.Combine(dir.Path, "a.txt")));
                 StreamSaving.SaveStreamToFileWithTimeout(new MemoryStream(Encoding.ASCII.GetBytes("thread")), Path.Combine(dir.Path, "b.txt"), 5000);
                 Assert.Equal("thread", File.ReadAllText(Path.Combine(dir.Path, "b.txt")));
-                // A folder that does not exist: the error is swallowed and nothing is written.
-                StreamSaving.SaveStreamToFileWithTimeout(new MemoryStream(new byte[1]), Path.Combine(dir.Path, "none", "c.txt"), 5000);
+                // A folder that does not exist: the save fails and nothing is written.
+                Assert.Throws<IOException>(() => StreamSaving.SaveStreamToFileWithTimeout(new MemoryStream(new byte[1]), Path.Combine(dir.Path, "none", "c.txt"), 5000));
                 Assert.False(Directory.Exists(Path.Combine(dir.Path, "none")));
             }
         }

@@ -104,7 +104,7 @@ namespace Tests
         public void RendersTheLayout()
         {
             var foam = Parse(Drawer);
-            Assert.Equal(52 + 10, foam.Width);   // the right-most edge plus the left-most X
+            Assert.Equal(52, foam.Width);   // the right-most edge
             Assert.Equal(32, foam.Height);
             string path = Path.Combine(Path.GetTempPath(), "tcs-" + Path.GetRandomFileName() + ".bmp");
             try
@@ -112,7 +112,7 @@ namespace Tests
                 foam.SaveAsBitmap(path);
                 using (var bitmap = new Bitmap(path))
                 {
-                    Assert.Equal(new Size(62, 32), bitmap.Size);
+                    Assert.Equal(new Size(52, 32), bitmap.Size);
                     int Rgb(int x, int y) => bitmap.GetPixel(x, y).ToArgb() & 0xFFFFFF;
                     Assert.Equal(Color.Blue.ToArgb() & 0xFFFFFF, Rgb(0, 0));
                     Assert.Equal(Color.Orange.ToArgb() & 0xFFFFFF, Rgb(10, 10));     // pallet
@@ -187,6 +187,7 @@ namespace Tests
             SilTrimmer.TrimFoamItemsInBackOfDrawer(items, 3);
             Assert.Equal(new[] { across }, items);
             Assert.Equal(1, across.Silhouette.Height);
+            Assert.Equal(3, across.Silhouette.Ulc.Y);   // the row left sits on the back line
             Assert.Equal(new[] { new Strip(0, 2) }, across.Silhouette.RunCodes.Single());
 
             // A tool wholly behind the back line is an error, and nothing is removed.

@@ -53,14 +53,17 @@ namespace ToolControlOperations.FileTransfer
                 foreach (var theStream in theStreams)
                 {
                     // read the zipped stream (theStream) and add its entries to the zipfile at filePath
-                    var zStream = new ZipArchive(theStream);
-                    foreach (var entry in zStream.Entries)
+                    using (var zStream = new ZipArchive(theStream))
                     {
-                        ZipArchiveEntry entryFile = archive.CreateEntry(entry.Name);
-
-                        using (Stream originalFileStream = entryFile.Open())
+                        foreach (var entry in zStream.Entries)
                         {
-                            entry.Open().CopyTo(originalFileStream);
+                            ZipArchiveEntry entryFile = archive.CreateEntry(entry.Name);
+
+                            using (Stream originalFileStream = entryFile.Open())
+                            using (Stream entryStream = entry.Open())
+                            {
+                                entryStream.CopyTo(originalFileStream);
+                            }
                         }
                     }
                 }
@@ -104,18 +107,23 @@ namespace ToolControlOperations.FileTransfer
         }
 
         /// <summary>
-        /// Returns without reporting whether the save succeeded or timed out. Thread.Abort is
-        /// supported only on .NET Framework.
+        /// Throws an IOException when the save fails or times out. Thread.Abort is supported only
+        /// on .NET Framework.
         /// </summary>
         public static void SaveStreamToFileWithTimeout(Stream data, string filePath, int timeoutMilliSec)
         {
-            var thread = new Thread(() => SaveStreamToFileUnsafe(data, filePath));
+            var result = -1;
+            var thread = new Thread(() => result = SaveStreamToFileUnsafe(data, filePath));
             thread.IsBackground = true;
             thread.Start();
             bool exited = thread.Join(timeoutMilliSec);
             if (!exited)
             {
                 thread.Abort();
+            }
+            if (result != 0)
+            {
+                throw new IOException("Could not save " + filePath);
             }
         }
 
@@ -151,7 +159,7 @@ namespace ToolControlOperations.FileTransfer
         private static int SaveStreamToFileUnsafe(Stream data, string filePath)
         {
             // The result is -1 for the listed path and permission errors, 0 on success and 1 for
-            // any other exception. The only shown caller discards it.
+            // any other exception.
             var result = -1;
             try
             {

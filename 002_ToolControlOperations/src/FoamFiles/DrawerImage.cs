@@ -141,8 +141,8 @@ namespace ToolControlOperations.FoamFiles
                 var imageInFoamCoordinates = GetHciImageInFoamCoordinates(mDrawerImage, additionalDrawerImageScaleFactor);
 
                 mLog.AppendLine(String.Format("Scaled drawer image dimensions {0} x {1}", imageInFoamCoordinates.Width, imageInFoamCoordinates.Height));
-                // Max and Min throw on an empty FoamItems list; that exception is caught below and
-                // only logged.
+                // Max and Min throw on an empty FoamItems list; that exception is logged below and
+                // handed on to the worker's caller.
                 int foamMaxX = mParsedFoamItems.FoamItems.Max(fi => fi.Silhouette.Ulc.X + fi.Silhouette.Width) - 1;
                 int foamMaxY = mParsedFoamItems.FoamItems.Max(fi => fi.Silhouette.Ulc.Y + fi.Silhouette.Height) - 1;
                 int foamMinX = mParsedFoamItems.FoamItems.Min(fi => fi.Silhouette.Ulc.X);
@@ -212,6 +212,7 @@ namespace ToolControlOperations.FoamFiles
             catch (Exception ex)
             {
                 mLog.AppendLine(ex.ToString());
+                throw;
             }
             finally
             {

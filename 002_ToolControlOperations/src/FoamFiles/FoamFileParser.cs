@@ -567,9 +567,8 @@ namespace ToolControlOperations.FoamFiles
         //Runs all validations. Returns true or false. 
         public bool Validate()
         {
-            // Short-circuits: pallet checks run and assign conditions only if all positions are
-            // unique.
-            return ValidUniquePositions() && ValidPalletData();
+            // Both checks always run, so each assigns its conditions.
+            return ValidUniquePositions() & ValidPalletData();
         }
 
         /// <summary>
@@ -703,9 +702,8 @@ namespace ToolControlOperations.FoamFiles
             }
 
             //get the maximum width and height
-            var xMin = FoamItems.Min(fi => fi.Silhouette.Ulc.X);
             // Image size covers the furthest right and bottom silhouette edge so every item fits.
-            var width = FoamItems.Max(fi => fi.Silhouette.Ulc.X + fi.Silhouette.Width) + xMin;
+            var width = FoamItems.Max(fi => fi.Silhouette.Ulc.X + fi.Silhouette.Width);
             var height = FoamItems.Max(fi => fi.Silhouette.Ulc.Y + fi.Silhouette.Height);
 
             mWidth = width;

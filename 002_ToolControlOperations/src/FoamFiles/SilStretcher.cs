@@ -44,7 +44,10 @@ namespace ToolControlOperations.FoamFiles
                     // are not lost.
                     if (newLength == 0)
                         newLength = 1;
-                    // The strip is clipped so it does not run past the scaled width.
+                    // The strip is clipped so it does not run past the scaled width; one that starts
+                    // at or past it keeps its last pixel.
+                    if (newOffset >= newSil.Width)
+                        newOffset = newSil.Width - 1;
                     if (newOffset + newLength > newSil.Width)
                         newLength = newSil.Width - newOffset;
 

@@ -24,8 +24,8 @@ namespace ToolControlOperations.FoamFiles
                 if (maxDepth < foamItem.Silhouette.Height)
                 {
                     foamItem.Silhouette.Height -= maxDepth;
-                    // Ulc.Y is not moved here, so after trimming the first remaining row sits at
-                    // the old origin.
+                    // The first remaining row sits on the trim line.
+                    foamItem.Silhouette.ApplyAdjustment(new XY(0, maxDepth));
                     foamItem.Silhouette.RunCodes.RemoveRange(0, maxDepth);
                 }
                 else //entire item fits before max value being trimmed

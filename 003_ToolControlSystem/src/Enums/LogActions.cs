@@ -161,6 +161,8 @@ namespace ToolControlSystem.Enums {
 		// Signals: Signals
 		ToolStatusSync,
 		ToolStatusAdminUpdateSet,
-		ToolStatusAdminUpdateClear
+		ToolStatusAdminUpdateClear,
+		// Device: ToolConfirmation
+		ToolVerificationConfirmed
 	}
 }

@@ -60,11 +60,9 @@ namespace ToolControlOperations.EventLog.Events.Device
             , int locationSourceId, int employeeId, int? secondEmployeeId, int toolId
             , int? locationDestId, int? locationGenericId, string workOrder)
         {
-            // Its Action is ReturnOthersToolConfirmed, so reports filtering by action will group
-            // it with returns.
             var e = new WcfEventLog
             {
-                Action = LogActions.ReturnOthersToolConfirmed,
+                Action = LogActions.ToolVerificationConfirmed,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId,
                 EmployeeId = employeeId,
