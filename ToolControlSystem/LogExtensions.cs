@@ -11,7 +11,7 @@ namespace ToolControlSystem
                 // Throws when there is no entry assembly, such as when called from unmanaged
                 // hosts.
                 var callingAssemblyName = System.IO.Path.GetFileName(Assembly.GetEntryAssembly().Location);
-                return $"{callingAssemblyName}, Version 9.0.4.0, Local Time = {System.DateTime.Now}";
+                return $"{callingAssemblyName}, Version {ToolControlConsts.SoftwareVersion}, Local Time = {System.DateTime.Now}";
             }
         }
     }

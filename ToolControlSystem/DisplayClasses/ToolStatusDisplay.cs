@@ -26,7 +26,7 @@ namespace ToolControlSystem.DisplayClasses
         /// Status type ids whose state changes never count as pending edits, so IsChanged stays
         /// false for them.
         /// </summary>
-        private static readonly List<int> mDoNotUpdateStatusTypes = new List<int> { 9, 10, 15 };
+        private static readonly List<int> mDoNotUpdateStatusTypes = new List<int> { (int)ToolStatuses.MaintenanceOverdue, (int)ToolStatuses.MaintenancePending, (int)ToolStatuses.IssuedPastDue };
         
         private bool mIsStatusAlerted;
 

@@ -130,11 +130,11 @@ namespace ToolControlSystem.Wcf
         }
 
         /// <summary>
-        /// Only the record with Id 1 counts as protected; no other field is checked.
+        /// Only the root of the location tree counts as protected; no other field is checked.
         /// </summary>
         public bool IsProtectedLocation()
         {
-            return Id == 1;
+            return Id == ToolControlConsts.ROOT_LOCATION_ID;
         }
 
         /// <summary>
