@@ -264,8 +264,7 @@ namespace ToolControlSystem
             // Years outside 2010 to 2029 leave yearCode null, and the prefix falls back to "A".
             YearCodes.TryGetValue(theDate.Year, out string yearCode);
             // Month is 1-based, so January uses index 0 ("A") and December uses index 11 ("M").
-            string prefix = "Z" + modelNumber + MonthCodes[theDate.Month - 1] + (yearCode ?? "A");
-            return prefix;
+            return "Z" + modelNumber + MonthCodes[theDate.Month - 1] + (yearCode ?? "A");
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 
 namespace ToolControlSystem.Enums {
-	/// <summary>Internal Enum used on devices to keep track of major categories of data transferred. Primary purpose is to assist other threads in determining when it's go time to transfer any batched file newData back to the Service.</summary>
+	/// <summary>Internal Enum used on devices to keep track of major categories of data transferred. Primary purpose is to assist other threads in determining when it's go time to transfer any batched file data back to the Service.</summary>
 	[Flags]
 	public enum DeviceDataToServicePendingValues {
 		/// <summary>

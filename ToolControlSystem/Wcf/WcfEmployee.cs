@@ -272,15 +272,14 @@ namespace ToolControlSystem.Wcf
             return resultBuilder.ToString();
         }
 
-        #region IForensicsHotLink Members
+        #region IHotLinkForensicsProvider Members
 
 
         public HotLinkMenuItemVM GetForensicsHotLink( int currentEmployeeId, string dbConnectionString)
         {
             // The -1 final argument is passed as is; the link targets this employee's history by
             // Id under the Employees data type.
-            HotLinkMenuItemVM newHotLink = new HotLinkMenuItemVM( DisplayName, HotLinkTargetTypes.HistoryTabForensics, Id, true, EventLogDataTypes.Employees, -1);
-            return newHotLink;
+            return new HotLinkMenuItemVM( DisplayName, HotLinkTargetTypes.HistoryTabForensics, Id, true, EventLogDataTypes.Employees, -1);
         }
         #endregion
 

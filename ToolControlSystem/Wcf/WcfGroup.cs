@@ -73,14 +73,13 @@ namespace ToolControlSystem.Wcf
             return resultBuilder.ToString();
         }
 
-        #region IForensicsHotLink Members
+        #region IHotLinkForensicsProvider Members
 
         public HotLinkMenuItemVM GetForensicsHotLink( int currentEmployeeId, string dbConnectionString)
         {
             // This mirrors the employee link but uses the Groups data type, so the history tab
             // filters events by this group Id.
-            HotLinkMenuItemVM newHotLink = new HotLinkMenuItemVM( DisplayName, HotLinkTargetTypes.HistoryTabForensics, Id, true, EventLogDataTypes.Groups, -1);
-            return newHotLink;
+            return new HotLinkMenuItemVM( DisplayName, HotLinkTargetTypes.HistoryTabForensics, Id, true, EventLogDataTypes.Groups, -1);
         }
         #endregion
     }

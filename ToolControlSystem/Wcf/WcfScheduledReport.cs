@@ -92,8 +92,7 @@ namespace ToolControlSystem.Wcf
           // later than fromNow.
           if (localFromNow < todayAtExecuteTime)
           {
-            DateTime retVal = this.ConvertTimeCheckDaylightSavings(todayAtExecuteTime, this.TimeZoneId, TimeZoneInfo.Utc.Id);
-            return retVal;
+            return this.ConvertTimeCheckDaylightSavings(todayAtExecuteTime, this.TimeZoneId, TimeZoneInfo.Utc.Id);
           }
         }
 
@@ -107,9 +106,7 @@ namespace ToolControlSystem.Wcf
           if ((this.DayOfWeek.Value & (int)dowNextDayFromNow) == (int)dowNextDayFromNow)
           {
             DateTime nextDayAtExecuteTime = (new DateTime(nextDayFromNow.Year, nextDayFromNow.Month, nextDayFromNow.Day)) + timeOfDayToExecute;
-            DateTime retVal = this.ConvertTimeCheckDaylightSavings(nextDayAtExecuteTime, this.TimeZoneId, TimeZoneInfo.Utc.Id);
-
-            return retVal;
+            return this.ConvertTimeCheckDaylightSavings(nextDayAtExecuteTime, this.TimeZoneId, TimeZoneInfo.Utc.Id);
           }
         }
 
@@ -139,8 +136,7 @@ namespace ToolControlSystem.Wcf
           thisMonthAtTheRightTime = new DateTime(nextMonth.Year, nextMonth.Month, nextDay) + timeOfDayToExecute;
         }
 
-        DateTime retVal = this.ConvertTimeCheckDaylightSavings(thisMonthAtTheRightTime, this.TimeZoneId, TimeZoneInfo.Utc.Id);
-        return retVal;
+        return this.ConvertTimeCheckDaylightSavings(thisMonthAtTheRightTime, this.TimeZoneId, TimeZoneInfo.Utc.Id);
       }
 
       string msg = "GetNextScheduledTime in failed to get a valid datetime for the next scheduled report";

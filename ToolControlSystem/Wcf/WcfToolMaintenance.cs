@@ -38,8 +38,7 @@ namespace ToolControlSystem.Wcf {
             get {
                 // This uses local time, so DateLastMaintenance is expected to be local as well.
                 // The result is null when no date is set, and negative for a future date.
-                var now = DateTime.Now;
-                return (now - DateLastMaintenance)?.Days;
+                return (DateTime.Now - DateLastMaintenance)?.Days;
             }
         }
         /// <summary>
