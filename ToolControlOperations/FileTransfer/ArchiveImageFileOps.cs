@@ -37,9 +37,8 @@ namespace ToolControlOperations.FileTransfer
         public static string GetDirectoryPathFromFileName(string fileName, string fileServer)
         {
             // The offset is the "Dwr" and drawer prefix plus the state word: 3 + 2 + 6 = 11 for
-            // Closed (fileName[5] is 'C') or 3 + 2 + 4 = 9 for Open. For example, 3 + 3 + 5 also
-            // equals 11.
-            int offset = fileName[5] == 'C' ? 3 + 3 + 5 : 3 + 2 + 4;
+            // Closed (fileName[5] is 'C') or 3 + 2 + 4 = 9 for Open.
+            int offset = fileName[5] == 'C' ? 3 + 2 + 6 : 3 + 2 + 4;
 
             string year = fileName.Substring(offset, 4);
             string month = fileName.Substring(offset + 4, 2);
@@ -47,7 +46,7 @@ namespace ToolControlOperations.FileTransfer
             // the first '.'.
             string timeStamp = fileName.Substring(offset + DATE_FORMAT_STRING.Length, fileName.IndexOf('.') - (offset + DATE_FORMAT_STRING.Length));
 
-            return Path.Combine(fileServer, "ArchiveImages", year, month, timeStamp);
+            return Path.Combine(fileServer, FileTypesLocator.FileDirectoryConstants.ARCHIVE_IMAGES, year, month, timeStamp);
         }
     }
 }

@@ -195,8 +195,8 @@ namespace ToolControlOperations.FoamFiles
                 var indexEnd = index + f.Size - 1;
                 for (int i = 1; i <= missingLength; i++)
                 {
-                    matrix[index - i] = 255;
-                    matrix[indexEnd + i] = 255;
+                    matrix[index - i] = SilToMatrix.MATRIX_FILL_VALUE;
+                    matrix[indexEnd + i] = SilToMatrix.MATRIX_FILL_VALUE;
                 }
             }
 
@@ -207,8 +207,8 @@ namespace ToolControlOperations.FoamFiles
                 var indexEnd = index + (f.Size-1) * sil.Width;
                 for (int i = 1; i<=missingLength; i++)
                 {
-                    matrix[index - i * sil.Width] = 255;
-                    matrix[indexEnd + i * sil.Width] = 255;
+                    matrix[index - i * sil.Width] = SilToMatrix.MATRIX_FILL_VALUE;
+                    matrix[indexEnd + i * sil.Width] = SilToMatrix.MATRIX_FILL_VALUE;
                 }
             }
 

@@ -1,3 +1,4 @@
+using ToolControlSystem;
 using ToolControlSystem.Enums;
 
 namespace ToolControlOperations.EventLog
@@ -35,7 +36,7 @@ namespace ToolControlOperations.EventLog
 
         public static readonly string CHANGE_SYMBOL = " -> ";
         public static readonly string EMPTY_SYMBOL = "{}";
-        public static readonly int ROOT_LOCATION_ID = 1; //hard code since there is only one root location element
+        public static readonly int ROOT_LOCATION_ID = ToolControlConsts.ROOT_LOCATION_ID; // there is only one root location element
         public static readonly int DATA_MAX_LENGTH = 550;
     }
 }
