@@ -137,8 +137,8 @@ namespace ToolControlOperations.FoamFiles
                 ReportProgress(0, "*Loading drawer image");
                 // This combined factor converts camera pixels into foam points. For example, with
                 // 2.0 pixels per point and a factor of 1.0, a 1920x1080 image becomes 960x540.
-                var additionalDrawerImageScaleFactor = mDrawerImagePixelsPerFoamPoint * mAdditionalDrawerImageScaleFactor;
-                var imageInFoamCoordinates = GetHciImageInFoamCoordinates(mDrawerImage, additionalDrawerImageScaleFactor);
+                var imagePixelsPerFoamPoint = mDrawerImagePixelsPerFoamPoint * mAdditionalDrawerImageScaleFactor;
+                var imageInFoamCoordinates = GetHciImageInFoamCoordinates(mDrawerImage, imagePixelsPerFoamPoint);
 
                 mLog.AppendLine(String.Format("Scaled drawer image dimensions {0} x {1}", imageInFoamCoordinates.Width, imageInFoamCoordinates.Height));
                 // Max and Min throw on an empty FoamItems list; that exception is logged below and
@@ -156,31 +156,31 @@ namespace ToolControlOperations.FoamFiles
 
                 ReportProgress(0, "*Grouping foam items");
                 var groups = Grouper.CreateGroups(mParsedFoamItems.FoamItems, mGroupingReach);
-                var j = 1;
-                var ct = groups.Count;
-                mLog.AppendLine(string.Format("Processing {0} groups", ct));
+                var groupNumber = 1;
+                var groupCount = groups.Count;
+                mLog.AppendLine(string.Format("Processing {0} groups", groupCount));
                 foreach (var group in groups)
                 {
                     mStopWatch.Restart();
-                    mLog.Append(Grouper.GetLogInfoGroupMembersBeforeTune(j, ct, group));
+                    mLog.Append(Grouper.GetLogInfoGroupMembersBeforeTune(groupNumber, groupCount, group));
 
-                    ReportProgress(0, string.Format("{0} {1} - {2}.", "*Tuning tool silhouette group", j, ct));
+                    ReportProgress(0, string.Format("{0} {1} - {2}.", "*Tuning tool silhouette group", groupNumber, groupCount));
                     var mask = new SilMask(group);
                     mLog.AppendLine(string.Format("mask initial window scaled: <{0}, {1}> ({2} x {3}) raw window: <{4}, {5}> ({6} x {7})"
                         , mask.Window.X, mask.Window.Y, mask.Width, mask.Height
-                        , (int)(mask.Window.X * additionalDrawerImageScaleFactor), (int)(mask.Window.Y * additionalDrawerImageScaleFactor)
-                        , (int)(mask.Width * additionalDrawerImageScaleFactor), (int)(mask.Height * additionalDrawerImageScaleFactor)
+                        , (int)(mask.Window.X * imagePixelsPerFoamPoint), (int)(mask.Window.Y * imagePixelsPerFoamPoint)
+                        , (int)(mask.Width * imagePixelsPerFoamPoint), (int)(mask.Height * imagePixelsPerFoamPoint)
                     ));
                     XY adjustment;
                     try
                     {
                         // Any failure is rewrapped with a freshly scaled bitmap and context, so
                         // subscribers can show where alignment failed.
-                        adjustment = mask.AlignSilMaskToImage(imageInFoamCoordinates, foamReferencePixel, this, j, mDrawerNumber);
+                        adjustment = mask.AlignSilMaskToImage(imageInFoamCoordinates, foamReferencePixel, this, groupNumber, mDrawerNumber);
                     }
                     catch (Exception)
                     {
-                        throw new FoamAlignmentException(GetImageInFoamCoordinates(mDrawerImage, additionalDrawerImageScaleFactor), mParsedFoamItems, mask.Window, group);
+                        throw new FoamAlignmentException(GetImageInFoamCoordinates(mDrawerImage, imagePixelsPerFoamPoint), mParsedFoamItems, mask.Window, group);
                     }
 
                     // Cancellation is checked only between groups, so the group being aligned
@@ -199,7 +199,7 @@ namespace ToolControlOperations.FoamFiles
                     {
                         item.Silhouette.ApplyAdjustment(adjustment);
                     }
-                    j++;
+                    groupNumber++;
                 }
 
             }

@@ -61,13 +61,13 @@ namespace ToolControlOperations.FoamFiles
         /// </summary>
         public static void WriteToFile(string foamFileName, int drawerNumber, ParsedFoamFile parsedFoamFile)
         {
-            var d = Path.GetDirectoryName(foamFileName);
-            if (!string.IsNullOrEmpty(d))
+            var directoryName = Path.GetDirectoryName(foamFileName);
+            if (!string.IsNullOrEmpty(directoryName))
             {
-                var di = new DirectoryInfo(d);
-                if (!di.Exists)
+                var directoryInfo = new DirectoryInfo(directoryName);
+                if (!directoryInfo.Exists)
                 {
-                    di.Create();
+                    directoryInfo.Create();
                 }
             }
 
@@ -749,21 +749,21 @@ namespace ToolControlOperations.FoamFiles
         {
             // Start index of the item's top row in the row-major image; each run-code row moves
             // down by one image width.
-            var palletIndex = sil.Ulc.Y * widthImageArray + sil.Ulc.X;
+            var rowStartIndex = sil.Ulc.Y * widthImageArray + sil.Ulc.X;
             foreach (var segmentList in sil.RunCodes)
             {
-                if (palletIndex >= 0)
+                if (rowStartIndex >= 0)
                 {
                     foreach (var segment in segmentList)
                     {
-                        var toolIndex = palletIndex + segment.Offset;
+                        var pixelIndex = rowStartIndex + segment.Offset;
                         for (var j = 0; j < segment.Length; j++)
                         {
-                            imageArray[toolIndex++] = colorARGB;
+                            imageArray[pixelIndex++] = colorARGB;
                         }
                     }
                 }
-                palletIndex += widthImageArray;
+                rowStartIndex += widthImageArray;
             }
         }
     }

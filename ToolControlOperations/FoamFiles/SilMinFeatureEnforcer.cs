@@ -96,40 +96,40 @@ namespace ToolControlOperations.FoamFiles
                 return;
 
 
-            int leftWidth = 0;
-            int rightWidth = sil.Width - 1;
+            int leftBound = 0;
+            int rightBound = sil.Width - 1;
 
             if (horizontalInvalidFeatures.Count > 0)
             {
                 // Each short run grows by half the shortfall on each side, rounded away from zero.
                 // Example: min 5, size 2 gives 1.5, rounded to 2 per side, so the final run is 6
                 // wide. These bounds may be negative or past the edge.
-                leftWidth = horizontalInvalidFeatures.Min(f => f.X - (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
-                rightWidth = horizontalInvalidFeatures.Max(f => f.X + f.Size - 1 + (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
+                leftBound = horizontalInvalidFeatures.Min(f => f.X - (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
+                rightBound = horizontalInvalidFeatures.Max(f => f.X + f.Size - 1 + (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
             }
 
-            int topHeight = 0;
-            int bottomHeight = sil.Height - 1;
+            int topBound = 0;
+            int bottomBound = sil.Height - 1;
 
             if (verticalInvalidFeatures.Count > 0)
             {
-                topHeight = verticalInvalidFeatures.Min(f => f.Y - (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
-                bottomHeight = verticalInvalidFeatures.Max(f => f.Y + f.Size - 1 + (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
+                topBound = verticalInvalidFeatures.Min(f => f.Y - (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
+                bottomBound = verticalInvalidFeatures.Max(f => f.Y + f.Size - 1 + (int)Math.Round((minFeatureSize - f.Size) / 2.0, MidpointRounding.AwayFromZero));
             }
 
             // Grow the matrix only when some widened run would land outside the current window.
-            if (leftWidth < 0 || rightWidth > sil.Width - 1 || topHeight < 0 || bottomHeight > sil.Height - 1)
+            if (leftBound < 0 || rightBound > sil.Width - 1 || topBound < 0 || bottomBound > sil.Height - 1)
             {
                 // A negative left bound moves the origin left by that many pixels. Example:
-                // leftWidth -2 moves Ulc.X back by 2.
-                var originFromZero = Math.Min(0, leftWidth);
+                // leftBound -2 moves Ulc.X back by 2.
+                var originFromZero = Math.Min(0, leftBound);
                 var newUlcX = originFromZero + sil.Ulc.X;
 
-                var originFromZeroY = Math.Min(0, topHeight);
+                var originFromZeroY = Math.Min(0, topBound);
                 var newUlcY = originFromZeroY + sil.Ulc.Y;
 
-                var unionRight = Math.Max(sil.Width - 1, rightWidth) + sil.Ulc.X;
-                var unionBottom = Math.Max(sil.Height - 1, bottomHeight) + sil.Ulc.Y;
+                var unionRight = Math.Max(sil.Width - 1, rightBound) + sil.Ulc.X;
+                var unionBottom = Math.Max(sil.Height - 1, bottomBound) + sil.Ulc.Y;
 
                 var newWidth = unionRight - newUlcX + 1;
                 var newHeight = unionBottom - newUlcY + 1;
@@ -154,33 +154,33 @@ namespace ToolControlOperations.FoamFiles
 
                 // Feature coordinates were recorded against the old origin, so they are shifted to
                 // match the grown matrix before any painting.
-                if (leftWidth < 0)
+                if (leftBound < 0)
                 {
                     for (int i = 0; i < horizontalInvalidFeatures.Count; i++)
                     {
                         var f = horizontalInvalidFeatures[i];
-                        f.X -= leftWidth;//account for movement of the origin
+                        f.X -= leftBound;//account for movement of the origin
                     }
 
                     for (int i = 0; i < verticalInvalidFeatures.Count; i++)
                     {
                         var f = verticalInvalidFeatures[i];
-                        f.X -= leftWidth;//account for movement of the origin
+                        f.X -= leftBound;//account for movement of the origin
                     }
                 }
 
-                if (topHeight < 0)
+                if (topBound < 0)
                 {
                     for (int i = 0; i < horizontalInvalidFeatures.Count; i++)
                     {
                         var f = horizontalInvalidFeatures[i];
-                        f.Y -= topHeight;//account for movement of the origin
+                        f.Y -= topBound;//account for movement of the origin
                     }
 
                     for (int i = 0; i < verticalInvalidFeatures.Count; i++)
                     {
                         var f = verticalInvalidFeatures[i];
-                        f.Y -= topHeight;//account for movement of the origin
+                        f.Y -= topBound;//account for movement of the origin
                     }
                 }
             }

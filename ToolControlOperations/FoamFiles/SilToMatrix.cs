@@ -41,7 +41,7 @@ namespace ToolControlOperations.FoamFiles
             int centerY = height / 2;
             int centerX = width / 2;
 
-            int passingOffset = radius * radius;
+            int radiusSquared = radius * radius;
 
             int idx = 0;
             for (int currentY = 0; currentY < height; currentY++)
@@ -58,7 +58,7 @@ namespace ToolControlOperations.FoamFiles
 
             bool IsInCircle(int x, int y)
             {
-                return ((centerY - y) * (centerY - y) + (centerX - x) * (centerX - x)) < passingOffset;
+                return ((centerY - y) * (centerY - y) + (centerX - x) * (centerX - x)) < radiusSquared;
             }
         }
 

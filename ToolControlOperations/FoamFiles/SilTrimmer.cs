@@ -43,8 +43,8 @@ namespace ToolControlOperations.FoamFiles
             List<FoamFileItem> deleteFoamItems = new List<FoamFileItem>();
             foreach (var foamItem in foamItems)
             {
-                var matches = TrimItemBehindFoamPointDepth(foamItem, backLineFoamPoints);
-                if(matches)
+                var emptied = TrimItemBehindFoamPointDepth(foamItem, backLineFoamPoints);
+                if(emptied)
                     deleteFoamItems.Add(foamItem); //since we are enumerating items we cannot delete things yet. 
             }
 

@@ -19,12 +19,10 @@ namespace ToolControlOperations.FoamFiles
             ScoreArray = new int[Width * Height];
 
             //calculate bounds of extraction in source hci
-            int startXSrcClamped = 0;
-            // These four bounds are named oddly. The X ones hold output row limits and the Y ones
-            // hold output column limits.
-            int endXSrcClamped = Height;
-            int startYSrcClamped = 0;
-            int endYSrcClamped = Width;
+            int startOutputRow = 0;
+            int endOutputRow = Height;
+            int startOutputColumn = 0;
+            int endOutputColumn = Width;
 
             //Perform clamping based on the region of interest
             int startYSrc = targetWindow.Y - overScanPixelsEachDirection;
@@ -32,27 +30,27 @@ namespace ToolControlOperations.FoamFiles
             {
                 // If the window starts above the image top, the output rows before the first
                 // source row are skipped.
-                startXSrcClamped -= startYSrc;
+                startOutputRow -= startYSrc;
                 startYSrc = 0;
             }
 
             int endYSrc = targetWindow.Y + targetWindow.Height + overScanPixelsEachDirection - 1;
             if(endYSrc>imageHci.Height - 1)
             {
-                endXSrcClamped -= endYSrc - (imageHci.Height - 1);
+                endOutputRow -= endYSrc - (imageHci.Height - 1);
             }
 
             int startXSrc = targetWindow.X- overScanPixelsEachDirection;
             if (startXSrc < 0)
             {
-                startYSrcClamped -= startXSrc;
+                startOutputColumn -= startXSrc;
                 startXSrc = 0;
             }
 
             int endXSrc = targetWindow.X + targetWindow.Width + overScanPixelsEachDirection - 1;
             if (endXSrc > imageHci.Width - 1)
             {
-                endYSrcClamped -= endXSrc - (imageHci.Width - 1);
+                endOutputColumn -= endXSrc - (imageHci.Width - 1);
             }
 
 
@@ -60,9 +58,9 @@ namespace ToolControlOperations.FoamFiles
             //draw top overScan rows out of frame results
             int outputIndex = 0;
             // Rows above the image get score 64, the same value used for invalid pixels.
-            for (int y = 0; y < startXSrcClamped; y++)
+            for (int y = 0; y < startOutputRow; y++)
             {
-                for (int x = startYSrcClamped; x < endYSrcClamped; x++)
+                for (int x = startOutputColumn; x < endOutputColumn; x++)
                 {
                     ScoreArray[outputIndex + x] = 64;
                 }
@@ -73,16 +71,16 @@ namespace ToolControlOperations.FoamFiles
             int referenceScoresHue = referenceScorePixel.Hue;
             int referenceScoresIntensity = referenceScorePixel.Intensity;
             int sourceIndex = startYSrc * imageHci.Width;
-            outputIndex = startXSrcClamped * Width;
+            outputIndex = startOutputRow * Width;
 
             // Each output pixel's score is the largest of its chroma, hue and intensity distances
             // from the reference.
-            for (int y = startXSrcClamped; y < endXSrcClamped; y++)
+            for (int y = startOutputRow; y < endOutputRow; y++)
             {
                 int usedSourceIdx = sourceIndex + startXSrc;
-                int usedOutIndex = outputIndex + startYSrcClamped;
+                int usedOutIndex = outputIndex + startOutputColumn;
 
-                for (int x = startYSrcClamped; x < endYSrcClamped; x++)
+                for (int x = startOutputColumn; x < endOutputColumn; x++)
                 {
                     PixelHCI src = imageHci.Pixels[usedSourceIdx++];
                     if (src.IsValid) //Don't count If not a valid pixel.
