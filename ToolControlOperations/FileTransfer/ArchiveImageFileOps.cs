@@ -44,9 +44,9 @@ namespace ToolControlOperations.FileTransfer
             string month = fileName.Substring(offset + 4, 2);
             // The final folder is the serial number: the text between the 14-digit timestamp and
             // the first '.'.
-            string timeStamp = fileName.Substring(offset + DATE_FORMAT_STRING.Length, fileName.IndexOf('.') - (offset + DATE_FORMAT_STRING.Length));
+            string serialNumber = fileName.Substring(offset + DATE_FORMAT_STRING.Length, fileName.IndexOf('.') - (offset + DATE_FORMAT_STRING.Length));
 
-            return Path.Combine(fileServer, FileTypesLocator.FileDirectoryConstants.ARCHIVE_IMAGES, year, month, timeStamp);
+            return Path.Combine(fileServer, FileTypesLocator.FileDirectoryConstants.ARCHIVE_IMAGES, year, month, serialNumber);
         }
     }
 }

@@ -59,10 +59,10 @@ namespace ToolControlOperations.FileTransfer
                         {
                             ZipArchiveEntry entryFile = archive.CreateEntry(entry.Name);
 
-                            using (Stream originalFileStream = entryFile.Open())
+                            using (Stream targetStream = entryFile.Open())
                             using (Stream entryStream = entry.Open())
                             {
-                                entryStream.CopyTo(originalFileStream);
+                                entryStream.CopyTo(targetStream);
                             }
                         }
                     }
@@ -82,9 +82,9 @@ namespace ToolControlOperations.FileTransfer
                     // FileShare.ReadWrite lets files still held open by a writer, such as active
                     // logs, be read.
                     using (var fileStream = File.Open(file.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                    using (Stream zSrteam = zipEntry.Open())
+                    using (Stream entryStream = zipEntry.Open())
                     {
-                        fileStream.CopyTo(zSrteam);
+                        fileStream.CopyTo(entryStream);
                     }
                 }
             }

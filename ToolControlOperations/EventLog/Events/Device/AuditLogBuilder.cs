@@ -2,7 +2,7 @@ using System;
 using ToolControlSystem;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Wcf;
-using WcfGUIStrings = ToolControlSystem.LocalizedText.GUIStrings;
+using ToolControlSystem.LocalizedText;
 
 namespace ToolControlOperations.EventLog.Events.Device
 {
@@ -74,7 +74,7 @@ namespace ToolControlOperations.EventLog.Events.Device
                 Drawer = drawer,
                 DataIDIs = audit.Id,
                 DataType = EventLogDataTypes.AuditType,
-                Data = WcfGUIStrings.AuditType + ": " + audit.DisplayName
+                Data = GUIStrings.AuditType + ": " + audit.DisplayName
             };
 
             return e;
@@ -106,7 +106,7 @@ namespace ToolControlOperations.EventLog.Events.Device
                 Drawer = drawer,
                 DataIDIs = audit.Id,
                 DataType = EventLogDataTypes.AuditType,
-                Data = WcfGUIStrings.AuditType + ": " + audit.DisplayName
+                Data = GUIStrings.AuditType + ": " + audit.DisplayName
             };
 
             return e;
@@ -120,7 +120,7 @@ namespace ToolControlOperations.EventLog.Events.Device
             // type.
             e.DataIDIs = audit.Id;
             e.DataType = EventLogDataTypes.AuditType;
-            e.Data = WcfGUIStrings.AuditType + ": " + audit.DisplayName;
+            e.Data = GUIStrings.AuditType + ": " + audit.DisplayName;
 
             return e;
         }
@@ -131,7 +131,7 @@ namespace ToolControlOperations.EventLog.Events.Device
             e.Drawer = drawer;
             e.DataIDIs = audit.Id;
             e.DataType = EventLogDataTypes.AuditType;
-            e.Data = WcfGUIStrings.AuditType + ": " + audit.DisplayName;
+            e.Data = GUIStrings.AuditType + ": " + audit.DisplayName;
 
             return e;
         }
