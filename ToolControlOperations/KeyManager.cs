@@ -39,8 +39,7 @@ namespace ToolControlOperations
 
         protected static RSACryptoServiceProvider GetRsa() {
             CspParameters cspParams = new CspParameters { KeyContainerName = "TCS-Service-Device" };
-            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(cspParams);
-            return rsa;
+            return new RSACryptoServiceProvider(cspParams);
         }
 
         /// <summary>

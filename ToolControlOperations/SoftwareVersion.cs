@@ -77,7 +77,7 @@ namespace ToolControlOperations
 
         public override string ToString()
         {
-            return string.Format(string.Format("{0}.{1}.{2}.{3}", MajorVersion, SubVersion, MinorVersion, BuildNumber));
+            return string.Format("{0}.{1}.{2}.{3}", MajorVersion, SubVersion, MinorVersion, BuildNumber);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace ToolControlOperations.FoamFiles
         /// </summary>
         public static double GetPixelsPerFoamPoint(double fidSpacingInPixels)
         {
-            return ((double)fidSpacingInPixels) * 25.4 / 864.0;
+            return fidSpacingInPixels * 25.4 / 864.0;
         }
 
         /// <summary>

@@ -373,7 +373,7 @@ namespace ToolControlOperations.EventLog.DbChange
 
                 DataType = EventLogDataTypes.IssuedTools,
                 DataIDIs = issuedTool.Id,
-                Data = $"{quantityToIssue.ToString()}"
+                Data = quantityToIssue.ToString()
             };
         }
 

@@ -16,15 +16,13 @@ namespace ToolControlOperations.EventLog.Events
         /// </summary>
         public static WcfEventLog EmployeeLockoutAdminEnabled(DateTime? eventTime, int lockedoutEmployeeId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.EmployeeLockoutAdminEnabledLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 AffectedEmployeeId = lockedoutEmployeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID
             };
-
-            return e;
         }
 
         /// <summary>
@@ -33,7 +31,7 @@ namespace ToolControlOperations.EventLog.Events
         /// </summary>
         public static WcfEventLog EmployeeLockoutAdminDisabled(DateTime? eventTime, int employeeId, int lockedoutEmployeeId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.EmployeeLockoutAdminDisabledLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -41,8 +39,6 @@ namespace ToolControlOperations.EventLog.Events
                 AffectedEmployeeId = lockedoutEmployeeId,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID
             };
-
-            return e;
         }
 
         /// <summary>
@@ -51,7 +47,7 @@ namespace ToolControlOperations.EventLog.Events
         /// </summary>
         public static WcfEventLog Error(DateTime? eventTime, int? employeeId, string problemText)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ErrorLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -59,14 +55,13 @@ namespace ToolControlOperations.EventLog.Events
                 Data = problemText,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID
             };
-            return e;
         }
         /// <summary>
         /// The uploaded file name goes into Data as given.
         /// </summary>
         public static WcfEventLog CustomSoundFileUploaded(DateTime? eventTime, int employeeId, string fileName)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.CustomSoundFileUploaded,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -74,7 +69,6 @@ namespace ToolControlOperations.EventLog.Events
                 Data = fileName,
                 ParentSourceID = EventLog.ROOT_LOCATION_ID
             };
-            return e;
         }
     }
 }

@@ -13,16 +13,12 @@ namespace ToolControlOperations.EventLog.Events.Device
     {
         public static WcfEventLog UnlockedStarted(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.UnlockedStartedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.UnlockedStartedLog, eventTime);
         }
 
         public static WcfEventLog UnlockedCompleted(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.UnlockedCompletedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.UnlockedCompletedLog, eventTime);
         }
 
         /// <summary>
@@ -41,51 +37,37 @@ namespace ToolControlOperations.EventLog.Events.Device
 
         public static WcfEventLog UnlockedStartedSpontaneous(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.UnlockedStartedSpontaneousLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.UnlockedStartedSpontaneousLog, eventTime);
         }
 
         public static WcfEventLog UnlockedCompletedSpontaneous(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.UnlockedCompletedSpontaneousLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.UnlockedCompletedSpontaneousLog, eventTime);
         }
 
         public static WcfEventLog LockFailedLock(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.LockFailedLockLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.LockFailedLockLog, eventTime);
         }
 
         public static WcfEventLog LockFailedUnlock(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.LockFailedUnlockLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.LockFailedUnlockLog, eventTime);
         }
 
         public static WcfEventLog UnlockedCompletedAutoLogout(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.UnlockedCompletedAutoLogoutLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.UnlockedCompletedAutoLogoutLog, eventTime);
         }
 
         public static WcfEventLog DoorStarted(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.DoorStartedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.DoorStartedLog, eventTime);
         }
 
         public static WcfEventLog DoorCompleted(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.DoorCompletedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.DoorCompletedLog, eventTime);
         }
 
         public static WcfEventLog DrawerOpen(int drawer, EventLogInfo deviceInfo, DateTime? eventTime = null)

@@ -14,16 +14,12 @@ namespace ToolControlOperations.EventLog.Events.Device
     {
         public static WcfEventLog Started(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.StartedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.StartedLog, eventTime);
         }
 
         public static WcfEventLog Completed(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.CompletedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.CompletedLog, eventTime);
         }
 
         /// <summary>
@@ -31,9 +27,7 @@ namespace ToolControlOperations.EventLog.Events.Device
         /// </summary>
         public static WcfEventLog Failed(EventLogInfo deviceInfo, string problemText, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.FailedLog, eventTime, problemText);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.FailedLog, eventTime, problemText);
         }
 
         /// <summary>
@@ -56,7 +50,7 @@ namespace ToolControlOperations.EventLog.Events.Device
             , int parentSourceId, int? issuedToEmployeeId, int? locationDestId
             , int? parentDestId, int? locationGenericId, string workOrder, int drawer, WcfAuditType audit)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ToolConfirmed,
                 EventTime = DateTime.UtcNow,
@@ -76,8 +70,6 @@ namespace ToolControlOperations.EventLog.Events.Device
                 DataType = EventLogDataTypes.AuditType,
                 Data = GUIStrings.AuditType + ": " + audit.DisplayName
             };
-
-            return e;
         }
 
         /// <summary>
@@ -88,7 +80,7 @@ namespace ToolControlOperations.EventLog.Events.Device
             , int parentSourceId, int? issuedToEmployeeId, int? locationDestId
             , int? parentDestId, int? locationGenericId, string workOrder, int drawer, WcfAuditType audit)
         {
-            var e = new WcfEventLog()
+            return new WcfEventLog()
             {
                 Action = LogActions.ToolDeclined,
                 EventTime = DateTime.UtcNow,
@@ -108,8 +100,6 @@ namespace ToolControlOperations.EventLog.Events.Device
                 DataType = EventLogDataTypes.AuditType,
                 Data = GUIStrings.AuditType + ": " + audit.DisplayName
             };
-
-            return e;
         }
 
         public static WcfEventLog DrawerConfirmed(EventLogInfo deviceInfo, int drawer, WcfAuditType audit, DateTime? eventTime = null)

@@ -17,16 +17,12 @@ namespace ToolControlOperations.EventLog.Events.Device
         /// </summary>
         public static WcfEventLog Ejected(DateTime? eventTime, string batterySerialNumber, EventLogInfo deviceInfo)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.BatteryEjectedLog, eventTime, batterySerialNumber);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.BatteryEjectedLog, eventTime, batterySerialNumber);
         }
 
         public static WcfEventLog Inserted(DateTime? eventTime, string batterySerialNumber, EventLogInfo deviceInfo)
         {
-            var e = deviceInfo.CreateEventLogDevice(LogActions.BatteryInsertedLog, eventTime, batterySerialNumber);
-
-            return e;
+            return deviceInfo.CreateEventLogDevice(LogActions.BatteryInsertedLog, eventTime, batterySerialNumber);
         }
 
     }

@@ -14,39 +14,33 @@ namespace ToolControlOperations.EventLog.Events.Device
         /// </summary>
         public static WcfEventLog Started(DateTime? eventTime, int locationSourceId, string calibrationType)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.CalibrationStartedLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId,
                 Data = calibrationType
             };
-
-            return e;
         }
 
         public static WcfEventLog Completed(DateTime? eventTime, int locationSourceId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.CalibrationCompletedLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId
             };
-
-            return e;
         }
 
         public static WcfEventLog Canceled(DateTime? eventTime, int locationSourceId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.CalibrationCanceledLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId
             };
-
-            return e;
         }
 
 

@@ -13,38 +13,32 @@ namespace ToolControlOperations.EventLog.Events.Device
         public static WcfEventLog Started(DateTime? eventTime, int locationSourceId)
         {
             // A null eventTime is stamped with the current UTC time.
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ConfigurationStartedLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId
             };
-
-            return e;
         }
 
         public static WcfEventLog Completed(DateTime? eventTime, int locationSourceId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ConfigurationCompletedLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId
             };
-
-            return e;
         }
 
         public static WcfEventLog Canceled(DateTime? eventTime, int locationSourceId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ConfigurationCanceledLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId
             };
-
-            return e;
         }
 
 

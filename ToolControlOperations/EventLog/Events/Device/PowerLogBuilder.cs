@@ -13,9 +13,7 @@ namespace ToolControlOperations.EventLog.Events.Device
     {
         public static WcfEventLog Started(EventLogInfo deviceInfo, DateTime? eventTime = null)
         {
-            var e = deviceInfo.CreateEventLogDeviceLoggedOut(LogActions.PowerStartedLog, eventTime);
-
-            return e;
+            return deviceInfo.CreateEventLogDeviceLoggedOut(LogActions.PowerStartedLog, eventTime);
         }
 
         /// <summary>

@@ -15,15 +15,13 @@ namespace ToolControlOperations.EventLog.Events.Device
         /// </summary>
         public static WcfEventLog Accessed(DateTime? eventTime, int locationSourceId, int? employeeId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ServiceMenuAccessedLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId,
                 EmployeeId = employeeId
             };
-
-            return e;
         }
 
         /// <summary>
@@ -33,14 +31,13 @@ namespace ToolControlOperations.EventLog.Events.Device
         public static WcfEventLog FailedPassword(DateTime? eventTime, int locationSourceId
             , int? employeeId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ServiceMenuFailedPasswordLog,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId,
                 EmployeeId = employeeId
             };
-            return e;
         }
 
         /// <summary>
@@ -50,14 +47,13 @@ namespace ToolControlOperations.EventLog.Events.Device
         public static WcfEventLog LockoutEnabled(DateTime? eventTime
             , int locationSourceId, int? employeeId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ServiceMenuLockoutEnabled,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId,
                 EmployeeId = employeeId
             };
-            return e;
         }
 
         /// <summary>
@@ -66,15 +62,13 @@ namespace ToolControlOperations.EventLog.Events.Device
         public static WcfEventLog LockoutDisabled(DateTime? eventTime
             , int locationSourceId, int employeeId)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ServiceMenuLockoutDisabled,
                 EventTime = eventTime ?? DateTime.UtcNow,
                 LocationSourceID = locationSourceId,
                 EmployeeId = employeeId
             };
-
-            return e;
         }
 
     }

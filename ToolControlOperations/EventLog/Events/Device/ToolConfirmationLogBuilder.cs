@@ -19,7 +19,7 @@ namespace ToolControlOperations.EventLog.Events.Device
         {
             // A null eventTime becomes the current UTC time. workOrder is stored as given,
             // including null.
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ReturnOthersToolConfirmed,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -30,14 +30,12 @@ namespace ToolControlOperations.EventLog.Events.Device
                 LocationGenericID = locationGenericId,
                 WorkOrder = workOrder
             };
-
-            return e;
         }
 
         public static WcfEventLog ReturnOthersToolDeclined(DateTime? eventTime, int locationSourceId
             , int employeeId, int toolId, int? locationDestId, int? locationGenericId, string workOrder)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ReturnOthersToolDeclined,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -48,7 +46,6 @@ namespace ToolControlOperations.EventLog.Events.Device
                 LocationGenericID = locationGenericId,
                 WorkOrder = workOrder
             };
-            return e;
         }
 
 
@@ -60,7 +57,7 @@ namespace ToolControlOperations.EventLog.Events.Device
             , int locationSourceId, int employeeId, int? secondEmployeeId, int toolId
             , int? locationDestId, int? locationGenericId, string workOrder)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ToolVerificationConfirmed,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -72,8 +69,6 @@ namespace ToolControlOperations.EventLog.Events.Device
                 LocationGenericID = locationGenericId,
                 WorkOrder = workOrder
             };
-
-            return e;
         }
 
         /// <summary>
@@ -82,7 +77,7 @@ namespace ToolControlOperations.EventLog.Events.Device
         public static WcfEventLog ToolVerificationDeclined(DateTime? eventTime, int locationSourceId
             , int employeeId, int toolId, int? locationDestId, int? locationGenericId, string workOrder)
         {
-            var e = new WcfEventLog
+            return new WcfEventLog
             {
                 Action = LogActions.ToolVerificationDeclined,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -93,7 +88,6 @@ namespace ToolControlOperations.EventLog.Events.Device
                 LocationGenericID = locationGenericId,
                 WorkOrder = workOrder
             };
-            return e;
         }
 
     }
