@@ -16,9 +16,9 @@ namespace InstallationIdStandaloneTool
             this.InitializeComponent();
             // The identifier is read once, when the window opens, and is not refreshed later.
             this.InstallationId.Text = ToolControlOperations.LicensingHelper.GetInstallationId(false);
-            // The product version is fixed text and the tool build string is appended after the
+            // The product version comes first and the tool build string is appended after the
             // slash, so both reach the vendor in one line.
-            this.SoftwareVersion.Text = ToolControlSystem.LocalizedText.GUIStrings.SoftwareVersion + ": 9.0.4.0 / " + mCurrentToolVersion;
+            this.SoftwareVersion.Text = ToolControlSystem.LocalizedText.GUIStrings.SoftwareVersion + ": " + ToolControlSystem.ToolControlConsts.SoftwareVersion + " / " + mCurrentToolVersion;
         }
         private string GetResults()
         {
